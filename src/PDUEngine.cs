@@ -314,8 +314,7 @@ namespace IXVEVO.PDUObjects.CSI
                 var returnList = new List<PDUEngineActionItem>();
                 foreach (var pduEngineActionItem in actionList)
                 {
-                    PDUEngineActionItem action = pduEngineActionItem;
-                    returnList.Add(action);
+                    returnList.Add(pduEngineActionItem);
                 }
                 return returnList;
             }
@@ -419,8 +418,7 @@ namespace IXVEVO.PDUObjects.CSI
                         foreach (var uninstallAction in pdu.UninstallActions)
                         {
                             // The same item objects as in UninstallActions are shared, not copies.
-                            PDUEngineActionItem action = uninstallAction;
-                            actionList.Add(action);
+                            actionList.Add(uninstallAction);
                             m_logger.LogInfo("Uninstall action: " + uninstallAction.ActionType + " added to Cleanup actions list.", LogCat.PDU);
                         }
                         pdu.CleanupActions = actionList;
