@@ -67,7 +67,7 @@ namespace IXVEVO.CommonTools.CSI
     }
 
     /// <summary>
-    /// Null checks as extension methods.
+    /// A null check as an extension method.
     /// </summary>
     public static class ObjectExtensions
     {
@@ -77,14 +77,6 @@ namespace IXVEVO.CommonTools.CSI
         public static bool IsNull(this object value)
         {
             return value == null;
-        }
-
-        /// <summary>
-        /// True when the object is not null.
-        /// </summary>
-        public static bool IsNotNull(this object value)
-        {
-            return value != null;
         }
     }
 }

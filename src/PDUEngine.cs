@@ -436,7 +436,7 @@ namespace IXVEVO.PDUObjects.CSI
         {
             bool allDependenciesAreMet = true;
             // A null or empty dependency list counts as met.
-            if (!pdu.DependentUponPDU.IsNotNull() || !(pdu.DependentUponPDU.Count > 0))
+            if (pdu.DependentUponPDU.IsNull() || pdu.DependentUponPDU.Count == 0)
                 return allDependenciesAreMet;
 
             foreach (string pduDependentUpon in pdu.DependentUponPDU)
