@@ -412,7 +412,7 @@ namespace IXVEVO.PDUObjects.CSI
                 {
                     // Cleanup is replaced only when it is null or empty, so cleanup actions that
                     // already exist are kept and uninstall actions are not merged into them.
-                    if (pdu.CleanupActions.IsNull() || pdu.CleanupActions.Count.Equals(0))
+                    if (pdu.CleanupActions.IsNull() || pdu.CleanupActions.Count == 0)
                     {
                         var actionList = new List<PDUEngineActionItem>();
                         foreach (var uninstallAction in pdu.UninstallActions)
@@ -503,7 +503,7 @@ namespace IXVEVO.PDUObjects.CSI
                     break;
 
             }
-            m_logger.LogInfo("Returning: " + status.ToString(), LogCat.PDU);
+            m_logger.LogInfo("Returning: " + status, LogCat.PDU);
             return status;
         }
 
