@@ -361,7 +361,7 @@ namespace IXVEVO.PDUObjects.CSI
             m_logger.LogInfo(String.Concat("IsWirelessReconfig = ", IsWirelessReConfig, ", SkipOnReconnect = ", action.SkipOnReconnect), LogCat.PDU);
             m_logger.LogInfo(String.Concat("IsHWFirst = ", IsHWFirst, ", SkipOnHWFirst = ", action.SkipOnHWFirst), LogCat.PDU);
 
-            bool isActionExecuted = true ;
+            bool isActionToBeProcessed = true;
 
             // Check if the action has connection type matching the current configuration
             bool actionConfiguredToBeRun = action.Connection.Equals(ConnectionType) || action.Connection.Equals(DeviceConnectionType.Unknown);
@@ -374,7 +374,7 @@ namespace IXVEVO.PDUObjects.CSI
                     if (action.SkipOnReconnect)
                     {
                         m_logger.LogInfo("Action: " + action.ActionType + " will be skipped for ReConnect. SkipOnReconnect is set to true.", LogCat.PDU);
-                        isActionExecuted = false;
+                        isActionToBeProcessed = false;
                     }
                 }
                 else if (IsHWFirst) //Check for HWFirst Scenario
@@ -382,21 +382,21 @@ namespace IXVEVO.PDUObjects.CSI
                     if (action.SkipOnHWFirst)
                     {
                         m_logger.LogInfo("Action: " + action.ActionType + " will be skipped for HWFirst. SkipOnHWFirst is set to true.", LogCat.PDU);
-                        isActionExecuted = false;
+                        isActionToBeProcessed = false;
                     }
                 }
             }
             else
             {
-                isActionExecuted = false;
+                isActionToBeProcessed = false;
                 m_logger.LogInfo("The current action (type = " + action.ActionType + ") is configured to not run on current connection.", LogCat.PDU);
                 m_logger.LogInfo("  Current ConnectionType = " + ConnectionType, LogCat.PDU);
                 m_logger.LogInfo("  Configured ConnectionType = " + action.Connection, LogCat.PDU);
             }
 
-            m_logger.LogInfo("Returning: " + isActionExecuted, LogCat.PDU);
+            m_logger.LogInfo("Returning: " + isActionToBeProcessed, LogCat.PDU);
 
-            return isActionExecuted;
+            return isActionToBeProcessed;
         }
 
         /// <summary>
